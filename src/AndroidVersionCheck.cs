@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class AndroidVersionCheck {
+    //アプリバージョンバージョンを取得_Android
+    public string GetAppVersionName_Android() {
+        // Android only: goes through the JNI bridge to the running Unity activity.
+        AndroidJavaObject pi = GetPackageInfo();
+        string appVersionName = pi.Get<string>("versionName");
+        return appVersionName;
+    }
+
+    private AndroidJavaObject GetPackageInfo() {
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject context = activity.Call<AndroidJavaObject>("getApplicationContext");
+        AndroidJavaObject pm = context.Call<AndroidJavaObject>("getPackageManager");
+        // GET_ACTIVITIES is the flags argument getPackageInfo needs; versionName is the manifest
+        // version string.
+        AndroidJavaObject pi = pm.Call<AndroidJavaObject>("getPackageInfo",context.Call<string>("getPackageName"),pm.GetStatic<int>("GET_ACTIVITIES"));
+        return pi;
+    }
+}
