@@ -21,7 +21,11 @@ public class AppStringHelper : ScriptableObject
 		
 				_init = true;
 		
-				load ();
+				// The load runs to its end here, waiting for its download, so the getters answer
+				// from the table.
+				var loading = load ();
+				while (loading.MoveNext ())
+						while (!((WWW)loading.Current).isDone) System.Threading.Thread.Sleep (10);
 		}
 
 		public static System.Collections.IEnumerator load ()

@@ -32,8 +32,8 @@ public class DebugWindow : MonoBehaviour
 			fps = 0;
 
 
-			// The first full second seeds avg, max and min; min would otherwise stay at its
-			// initial zero.
+			// The first full second seeds sum, avg, max and min; min would otherwise stay at
+			// its initial zero.
 			if(checksec>0){
 				sum += lastFps;
 				checksec ++;
@@ -48,6 +48,7 @@ public class DebugWindow : MonoBehaviour
 				}
 			}else{
 				checksec ++;
+				sum = lastFps;
 				avg = lastFps;
 				max = lastFps;
 				min = lastFps;
