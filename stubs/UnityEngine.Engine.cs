@@ -223,6 +223,8 @@ namespace UnityEngine
             foreach (var m in made)
                 foreach (var p in m.Value.EnumerateObject().Where(p => p.Name != "type"))
                 {
+                    // A component held disabled wakes with Awake only, as Unity wakes one.
+                    if (p.Name == "enabled") { ((Behaviour)m.Key).enabled = p.Value.GetBoolean(); continue; }
                     var f = m.Key.GetType().GetField(p.Name, Members);
                     f.SetValue(m.Key, Value(p.Value, f.FieldType, named));
                 }

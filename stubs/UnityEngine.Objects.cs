@@ -202,6 +202,10 @@ namespace UnityEngine
         public AudioClip clip;
         public bool isPlaying;
         public float pitch = 1;
+        public bool playOnAwake = true;
+
+        // Play On Awake: the clip starts when the object first wakes.
+        void Awake() { if (playOnAwake && enabled) Play(); }
 
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }

@@ -68,13 +68,15 @@ public abstract class GameTest
         UserData.Save();
     }
 
-    // Reads the save file without disturbing the game's data in memory.
+    // Reads the save file without disturbing the game's data in memory; fails when there is none.
     protected static UserData.StoredData Stored()
     {
         var now = UserData.instance.data;
+        UserData.instance.data = null;
         UserData.Load();
         var stored = UserData.instance.data;
         UserData.instance.data = now;
+        Assert.NotNull(stored);
         return stored;
     }
 

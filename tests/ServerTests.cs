@@ -45,20 +45,15 @@ public class ServerTests : GameTest
         Assert.False(Main.instance.newButton.activeSelf);
     }
 
+    // The banner as a scene holds it: both GUITextures held disabled until the downloads end.
     static LoadPR Banner(string data)
     {
-        var target = new GameObject("PR");
-        target.AddComponent<GUITexture>().enabled = false;
-        target.AddComponent<PRTexture>();
-        var back = new GameObject("Back").AddComponent<GUITexture>();
-        back.enabled = false;
-        return Add<LoadPR>(l =>
-        {
-            l.target = target.GetComponent<GUITexture>();
-            l.blackback = back;
-            l.DataURL = "http://app.studio.example/res/" + data;
-            l.ImageURL = "http://app.studio.example/res/pr.png";
-        });
+        return Engine.Build($$"""
+            [{"name": "PR", "components": [{"type": "GUITexture", "enabled": false}, {"type": "PRTexture"}]},
+             {"name": "Back", "components": [{"type": "GUITexture", "enabled": false}]},
+             {"name": "LoadPR", "components": [{"type": "LoadPR", "target": "PR", "blackback": "Back",
+               "DataURL": "http://app.studio.example/res/{{data}}", "ImageURL": "http://app.studio.example/res/pr.png"}]}]
+            """)[2].GetComponent<LoadPR>();
     }
 
     [Fact]
@@ -66,7 +61,7 @@ public class ServerTests : GameTest
     {
         var pr = Banner("missing.txt");
         Engine.Run(0.5f);
-        Assert.False(pr.target.enabled);
+        Assert.False(pr.target.enabled || pr.blackback.enabled);
 
         pr = Banner("prdata.txt");
         Engine.Run(0.5f);

@@ -50,23 +50,21 @@ public class StageTests : GameTest
     public void TimedEffectsShowRemoveSwitchOnAndReplay()
     {
         var shown = new GameObject("Shown");
-        var timer = Add<ActiveByTimer>(a => { a.StartAt = 0.2f; a.EndAt = 0.5f; a.target = shown; });
-        var doomed = Add<DestroyByTime>(d => d.time = 0.3f);
-        var sky = new GameObject("Sky");
-        sky.AddComponent<Skybox>().enabled = false;
-        Add<SkyboxOnTimer>(s => s.time = 0.2f, sky);
+        var timer = Add<ActiveByTimer>(a => { a.StartAt = 0.3f; a.EndAt = 2; a.target = shown; }).gameObject;
+        var doomed = Add<DestroyByTime>(d => d.time = 0.6f).gameObject;
+        var sky = Engine.Build("""{"name": "Sky", "components": [{"type": "Skybox", "enabled": false}, {"type": "SkyboxOnTimer", "time": 0.3}]}""")[0];
         var sound = new GameObject("Sound");
         sound.AddComponent<AudioSource>().clip = Resources.Load<AudioClip>("se1");
         Add<SoundRandomLoop>(s => s.Span = new Vector2(0.1f, 0.2f), sound);
         Engine.Frame();
-        Assert.False(shown.activeSelf);
+        Assert.False(shown.activeSelf || sky.GetComponent<Skybox>().enabled);
 
-        Engine.Run(0.35f);
+        Engine.Run(1.2f);
         Assert.True(shown.activeSelf && !Gone(timer) && Gone(doomed));
         Assert.True(sky.GetComponent<Skybox>().enabled);
         Assert.Null(sky.GetComponent<SkyboxOnTimer>());
         Assert.True(sound.GetComponent<AudioSource>().isPlaying);
-        Engine.Run(0.3f);
+        Engine.Run(1.3f);
         Assert.True(Gone(timer) && shown.activeSelf);
     }
 
@@ -82,7 +80,7 @@ public class StageTests : GameTest
         var animated = new GameObject("Animated").AddComponent<Animator>();
         Add<test0915_02>(t => { t.target = animated.gameObject; t.trigger = "Jump"; }).testfunc();
         Engine.Frame();
-        Assert.True(Gone(victim) && Gone(panel));
+        Assert.True(Gone(victim) && Gone(panel.gameObject));
         Assert.Equal(1, Named("DiaryArea").transform.childCount);
         Assert.Equal(new[] { "Jump" }, animated.triggers);
     }

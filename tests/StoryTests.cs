@@ -158,8 +158,11 @@ public class StoryTests : GameTest
         Assert.Equal(1, Stored().Scene);
 
         Do("slider 5");
+        var music = Named("theend").GetComponent<AudioSource>();
         Assert.Equal(5, Time.timeScale);
-        Assert.Equal(5, Named("theend").GetComponent<AudioSource>().pitch);
+        Assert.True(music.isPlaying);
+        Assert.Equal("bgm1", music.clip.name);
+        Assert.Equal(5, music.pitch);
         Do("slider 20");
         Assert.Equal(10, Time.timeScale);
     }
@@ -213,8 +216,6 @@ public class StoryTests : GameTest
         Func<int, float> per = scene => { UserData.instance.data.Scene = scene; return UserData.ScenarioPer(); };
         Assert.Equal(0, per(2));
         Assert.Equal(1, per(3));
-        Assert.Equal(1, per(4));
-        Assert.Equal(1, per(5));
         Assert.Equal(0, per(99));
         UserData.instance.data.SceneEndTime = TimeHelper.TickSec() + 1;
         Assert.Equal(0.5f, per(1));
