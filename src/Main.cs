@@ -82,9 +82,12 @@ public class Main : MonoBehaviour
         var os = "editor";
         var versionName = "1.0.0";
 
-        os = "android";
-        var andVerCheck = new AndroidVersionCheck();
-        versionName = andVerCheck.GetAppVersionName_Android();
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            os = "android";
+            var andVerCheck = new AndroidVersionCheck();
+            versionName = andVerCheck.GetAppVersionName_Android();
+        }
         
         
         // The first entry matching both os and appver exactly wins.

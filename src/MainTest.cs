@@ -36,7 +36,8 @@ public class MainTest : MonoBehaviour
 
 		GUILayout.Label ("<color=black>Index</color>");
 		index = GUILayout.TextField (index);
-		clearCnt = int.Parse (GUILayout.TextField (clearCnt.ToString ()));
+		int cnt;
+		if (int.TryParse (GUILayout.TextField (clearCnt.ToString ()), out cnt)) clearCnt = cnt;
 		if (GUILayout.Button ("Start Test")) {
 			// First master whose index matches the typed text exactly.
 			var sc = ScenarioData.Masters.Where ((ScenarioData m) => {
@@ -44,6 +45,7 @@ public class MainTest : MonoBehaviour
 			}).FirstOrDefault ();
 			if (sc == null) {
 				DialogHelper.Show("シーンが存在しません。","Error","OK");
+				GUILayout.EndArea ();
 				return;
 			}
 			// Progress is saved before the load so the main scene starts from the chosen scene.
@@ -54,6 +56,7 @@ public class MainTest : MonoBehaviour
 
 
 			Application.LoadLevel("main");
+			GUILayout.EndArea ();
 			return;
 		}
 		

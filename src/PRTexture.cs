@@ -30,8 +30,8 @@ public class PRTexture : MonoBehaviour {
 
 	void OnMouseUpAsButton()
 	{
-		// An empty URL turns the click into a no-op.
-		if (TargetURL == string.Empty) {
+		// An empty or unset URL turns the click into a no-op.
+		if (string.IsNullOrEmpty (TargetURL)) {
 				return;		
 		}
 

@@ -40,6 +40,8 @@ public class ServerTests : GameTest
         Assert.False(Main.instance.newButton.activeSelf);
         Play("--version 9.9.9", "wait 0.5");
         Assert.False(Main.instance.newButton.activeSelf);
+        Play("--platform IPhonePlayer", "wait 0.5");
+        Assert.False(Main.instance.newButton.activeSelf);
         Offline();
         Play("", "wait 0.5");
         Assert.False(Main.instance.newButton.activeSelf);

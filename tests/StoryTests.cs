@@ -191,7 +191,8 @@ public class StoryTests : GameTest
     [Fact]
     public void TheSceneSelectScreenStartsMainAtTheTypedScenario()
     {
-        Play("--scene maintest", "field 1 3", "field 2 4", "button Start Test", "wait 0.2");
+        Play("--scene maintest", "field 1 3", "field 2 4", "field 2 4x", "field 2 ", "button Start Test", "wait 0.2");
+        Assert.DoesNotContain("Exception", Printed);
         Assert.Equal(3, Stored().Scene);
         Assert.Equal(4, Stored().ClearCnt);
         Assert.Equal("Stage3(Clone)", Child("ActorsField"));
