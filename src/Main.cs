@@ -167,20 +167,20 @@ public class Main : MonoBehaviour
         switch (UserData.NowScenario().scenetype)
         {
             //演出シナリオ
-            case 1:
+            case ScenarioData.SCENE_TYPE_GAUGE:
                 if (UserData.ScenarioPer() >= 1)
                 {
                     ProgressScenario();
                 }
                 break;
             //一定時間経過
-            case 5:
+            case ScenarioData.SCENE_TYPE_MOVE:
                 if (UserData.NowScenario().waitsec <= SceneTimer)
                 {
                     ProgressScenario();
                 }
                 break;
-            case 6:
+            case ScenarioData.SCENE_TYPE_DIARY:
                 ProgressScenario();
                 break;
         }
@@ -201,7 +201,7 @@ public class Main : MonoBehaviour
         switch (UserData.NowScenario().scenetype)
         {
             //リアル選択肢
-            case 4: 
+            case ScenarioData.SCENE_TYPE_SELECT: 
                 // Type 4 shows the choices at the scenario's x,y.
                 SelectArea.SetActive(true);
                 SelectArea.transform.localPosition = new Vector3(UserData.NowScenario().x, UserData.NowScenario().y, 0);
@@ -315,7 +315,7 @@ public class Main : MonoBehaviour
         }
         
         // Type 2 waits for a tap, so the progress ball pulses; otherwise it returns to scale 1.
-        if (UserData.NowScenario().scenetype == 2)
+        if (UserData.NowScenario().scenetype == ScenarioData.SCENE_TYPE_BUTTON)
         {
             iTween.Stop(ProgressBall);
             iTween.PunchScale(ProgressBall, iTween.Hash(new object[] { "x", 0.3f, "y", 0.3f, "time", 1, "looptype", iTween.LoopType.loop }));
@@ -383,7 +383,7 @@ public class Main : MonoBehaviour
         }
 
         var t = UserData.NowScenario().scenetype;
-        if (t == 3 || t == 5 || t== 6)
+        if (t == ScenarioData.SCENE_TYPE_DEAD || t == ScenarioData.SCENE_TYPE_MOVE || t== ScenarioData.SCENE_TYPE_DIARY)
         {
             return false;
         }
@@ -416,7 +416,7 @@ public class Main : MonoBehaviour
 
         var t = UserData.NowScenario().scenetype;
         // Taps advance only tap-wait (2) and choice (4) scenes.
-        if (t == 2 || t == 4)
+        if (t == ScenarioData.SCENE_TYPE_BUTTON || t == ScenarioData.SCENE_TYPE_SELECT)
         {
             ProgressScenario();
         }
@@ -447,7 +447,7 @@ public class Main : MonoBehaviour
             switch (UserData.NowScenario().scenetype)
             {
                 
-                case 6:
+                case ScenarioData.SCENE_TYPE_DIARY:
 
                     // Set before the panel is created.
                     DiaryPanel.Fadein = true;

@@ -24,10 +24,6 @@ public class ScenarioData{
     public string catbase;
     
     public int treeno;
-    /// <summary>
-    /// UserData.ScenarioPer matches these by the raw values 2, 4, 5 and 6, so renumbering them also
-    /// changes those cases.
-    /// </summary>
     public const int SCENE_TYPE_GAUGE =1;
     public const int SCENE_TYPE_BUTTON =2;
     public const int SCENE_TYPE_DEAD =3;

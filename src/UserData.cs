@@ -138,11 +138,11 @@ public class UserData {
         }
         switch(NowScenario().scenetype){
             // Button scenes report 0. Select, move and diary scenes report full.
-            case 2:
+            case ScenarioData.SCENE_TYPE_BUTTON:
                 return 0f;
-            case 4:
-            case 5:
-            case 6:
+            case ScenarioData.SCENE_TYPE_SELECT:
+            case ScenarioData.SCENE_TYPE_MOVE:
+            case ScenarioData.SCENE_TYPE_DIARY:
                 return 1f;
             default:
         int all = (int)NowScenario().waitsec;
