@@ -4,9 +4,7 @@ public class AndroidVersionCheck {
     //アプリバージョンバージョンを取得_Android
     public string GetAppVersionName_Android() {
         // Android only: goes through the JNI bridge to the running Unity activity.
-        AndroidJavaObject pi = GetPackageInfo();
-        string appVersionName = pi.Get<string>("versionName");
-        return appVersionName;
+        return GetPackageInfo().Get<string>("versionName");
     }
 
     private AndroidJavaObject GetPackageInfo() {
@@ -16,7 +14,6 @@ public class AndroidVersionCheck {
         AndroidJavaObject pm = context.Call<AndroidJavaObject>("getPackageManager");
         // GET_ACTIVITIES is the flags argument getPackageInfo needs; versionName is the manifest
         // version string.
-        AndroidJavaObject pi = pm.Call<AndroidJavaObject>("getPackageInfo",context.Call<string>("getPackageName"),pm.GetStatic<int>("GET_ACTIVITIES"));
-        return pi;
+        return pm.Call<AndroidJavaObject>("getPackageInfo",context.Call<string>("getPackageName"),pm.GetStatic<int>("GET_ACTIVITIES"));
     }
 }

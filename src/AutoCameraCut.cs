@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class AutoCameraCut : MonoBehaviour
 {
-    public AutoCameraCut()
-    {
-    }
-
     /// <summary>
     /// Start runs after scene Awakes, so CameraController.instance is already set.
     /// </summary>

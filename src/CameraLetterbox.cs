@@ -22,7 +22,7 @@ public class CameraLetterbox : MonoBehaviour
 	private void SetCamera()
 	{
 		float targetaspect = aspect.x / aspect.y;
-		float windowaspect = (float) Screen.width / (float) Screen.height;
+		float windowaspect = (float) Screen.width / Screen.height;
 		// Below 1 the window is narrower than the target, giving bars top and bottom. 16:9 target
 		// on 4:3 gives 0.75: height 0.75 at y 0.125.
 		float scaleheight = windowaspect / targetaspect;

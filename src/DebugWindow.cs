@@ -37,7 +37,7 @@ public class DebugWindow : MonoBehaviour
 			if(checksec>0){
 				sum += lastFps;
 				checksec ++;
-				avg = Mathf.RoundToInt((float)sum/(float)checksec);
+				avg = Mathf.RoundToInt((float)sum/checksec);
 				max = Mathf.Max (lastFps, max);
 				min = Mathf.Min (lastFps, min);
 				

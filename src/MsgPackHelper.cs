@@ -43,8 +43,7 @@ public class MsgPackHelper{
         if(!File.Exists(Application.persistentDataPath+"/"+path)){
             return null;
         }
-        byte[] bytes;
-        bytes = File.ReadAllBytes(Application.persistentDataPath+"/"+path);
+        byte[] bytes = File.ReadAllBytes(Application.persistentDataPath+"/"+path);
         Debug.Log("Loaded MsgPack "+Application.persistentDataPath+"/"+path);
         return UnPack(bytes, type);
     }

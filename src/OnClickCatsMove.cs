@@ -23,7 +23,7 @@ public class OnClickCatsMove : MonoBehaviour {
 				Touch touch = Input.GetTouch(0);
 				if (touch.phase == TouchPhase.Ended) {
 					// Hit test of the first touch on release, against the main camera.
-					if (guiTexture.HitTest((Vector3)touch.position, Main.instance.MainCamera.camera)) {
+					if (guiTexture.HitTest(touch.position, Main.instance.MainCamera.camera)) {
 						OnMouseUpAsButton();
 					}
 				}

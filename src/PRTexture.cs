@@ -18,7 +18,7 @@ public class PRTexture : MonoBehaviour {
 		guiTexture.texture = tex;
 
 		// Only y is scaled: a 1080-wide screen with a 540-wide image gives 2.
-		float scale = (float)Screen.width / (float)tex.width;
+		float scale = (float)Screen.width / tex.width;
 
 		transform.localScale = new Vector3 (1, scale, 1);
 	}

@@ -5,10 +5,6 @@ public class ScreenDrops : MonoBehaviour
 {
     public Camera cam = null;
 
-    public ScreenDrops()
-    {
-    }
-
     public void Start()
     {
         if (cam == null) cam = Camera.main;

@@ -4,12 +4,12 @@ public class TimeHelper : ScriptableObject {
 
     //この世界が始まってから
     public static long TickSec() {
-        // One tick is 100 ns, so 10,000,000 ticks make a second. This is local time, not UTC.
-        return DateTime.Now.Ticks / 10000000;
+        // This is local time, not UTC.
+        return DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
     }
 
     public static long TickSec(DateTime time){
-        return time.Ticks / 10000000;
+        return time.Ticks / TimeSpan.TicksPerSecond;
     }
 
     /// <summary>
@@ -21,14 +21,14 @@ public class TimeHelper : ScriptableObject {
             return "<1m";
         }
         if(time < 3600){
-            int m =(int)Mathf.FloorToInt(time / 60); 
+            int m =Mathf.FloorToInt(time / 60); 
             return m + "m";
         }
         if(time < 86400){
-            int h =(int)Mathf.FloorToInt(time / 3600); 
+            int h =Mathf.FloorToInt(time / 3600); 
             return h + "h";
         }
-        int d =(int)Mathf.FloorToInt(time / 86400); 
+        int d =Mathf.FloorToInt(time / 86400); 
         return d + "d";
     }
 }

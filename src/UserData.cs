@@ -152,7 +152,7 @@ public class UserData {
         passedtime = (passedtime < 0) ? 0 : passedtime ;
         int todosec = (int)(all - passedtime);
         Debug.Log(todosec);
-        return (float)todosec / (float)all;
+        return (float)todosec / all;
         }
     }
     public void SetSceneEnd() {

@@ -24,11 +24,10 @@ public class guiTextSizeFixer : MonoBehaviour {
 		if (guiText == null) {
 			Debug.LogError("guiTextSizeFixer Error : No guiText exists.");
 		}
-		float height;
 		// Example: with HEIGHT, 1080 pixels and size 0.05 give font size 54, rounded down.
 		float dHeight = fixTo == SIZEFIX.HEIGHT ? Screen.height : Screen.width;
 		
-		height = dHeight * size;
+		float height = dHeight * size;
 		
 		guiText.fontSize = Mathf.FloorToInt(height);
 
