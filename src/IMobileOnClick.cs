@@ -21,20 +21,20 @@ public class IMobileOnClick : MonoBehaviour {
 	
 	}
 	
-	bool val;
+	bool showing;
 	
 	void Update () {
 		// For two seconds after a click, show is called every frame.
-		if (val) {
+		if (showing) {
 			IMobileSdkAdsUnityPlugin.show( SPOT_A);
 		}
 	}
 	
 	void OnClick (){
 		// Clicks during the two-second window are ignored.
-		if (val) return; // 二度押し防止
+		if (showing) return; // 二度押し防止
 		
-		val = true;
+		showing = true;
 		StartCoroutine(WaitForEnd());
 		
 	}
@@ -42,7 +42,7 @@ public class IMobileOnClick : MonoBehaviour {
 	IEnumerator WaitForEnd() {
 		yield return new WaitForSeconds(2);
 		
-		val = false;
+		showing = false;
 	}
 
 }

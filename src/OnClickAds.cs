@@ -13,7 +13,7 @@ public class OnClickAds : MonoBehaviour
 		private const string ZUCKS_MEDIA_K = "YOUR_ZUCKS_MEDIA_ID_KINDLE";
 
 		private InterstitialAd admobAd;
-		private ZucksAdNetworkInterstitial zacksAd;
+		private ZucksAdNetworkInterstitial zucksAd;
 
 		// Use this for initialization
 		void Start ()
@@ -39,9 +39,9 @@ public class OnClickAds : MonoBehaviour
 				if (Application.systemLanguage == SystemLanguage.Japanese) {
 						// Zucks is shown with the Android media id, and again with the Kindle id
 						// on Kindle Android.
-						zacksAd.ShowInterstitial ("OnClickAds", ZUCKS_MEDIA_A);
+						zucksAd.ShowInterstitial ("OnClickAds", ZUCKS_MEDIA_A);
 						if (Application.platform == RuntimePlatform.Android && ReleaseController.Kindle) {
-								zacksAd.ShowInterstitial ("OnClickAds", ZUCKS_MEDIA_K);
+								zucksAd.ShowInterstitial ("OnClickAds", ZUCKS_MEDIA_K);
 						}
 				} else {
 						// Showing is skipped until the AdMob interstitial has finished loading.
@@ -54,7 +54,7 @@ public class OnClickAds : MonoBehaviour
 
 		private void loadZucks ()
 		{
-				zacksAd = new ZucksAdNetworkInterstitial ();
+				zucksAd = new ZucksAdNetworkInterstitial ();
 		}
 
 		private void loadAdmob ()

@@ -148,11 +148,11 @@ public class UserData {
         int all = (int)NowScenario().waitsec;
         // Seconds still left until SceneEndTime, floored at 0. Example: waitsec 100 with 30 s left
         // gives 70/100 = 0.7.
-        long passedtime = instance.data.SceneEndTime - TimeHelper.TickSec();
-        passedtime = (passedtime < 0) ? 0 : passedtime ;
-        int todosec = (int)(all - passedtime);
-        Debug.Log(todosec);
-        return (float)todosec / all;
+        long lefttime = instance.data.SceneEndTime - TimeHelper.TickSec();
+        lefttime = (lefttime < 0) ? 0 : lefttime ;
+        int passedsec = (int)(all - lefttime);
+        Debug.Log(passedsec);
+        return (float)passedsec / all;
         }
     }
     public void SetSceneEnd() {
